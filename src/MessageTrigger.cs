@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class MessageTrigger : MonoBehaviour {
+
+    GameObject MessageController;
+
+    public string eventID;
+
+	// Use this for initialization
+	void Start () {
+        MessageController = GameObject.Find("MessageController");
+	}
+
+    /// <summary>
+    /// Any collider entering, not only the ship, sends eventID. The trigger then destroys itself,
+    /// so each event fires once.
+    /// </summary>
+    void OnTriggerEnter(Collider other) {
+        Debug.Log("Enter");
+        MessageController.SendMessage("showMessage", eventID);
+        
+        Destroy(gameObject);
+    }
+}
