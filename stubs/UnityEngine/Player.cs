@@ -28,10 +28,7 @@ namespace UnityEngine {
         }
 
         internal static void Load(string name) {
-            foreach (GameObject o in objects) {
-                o.destroyed = true;
-            }
-            objects.Clear();
+            objects.ToList().ForEach(Object.Destroy);
             scene = name;
             scenes[name]();
         }
