@@ -6,13 +6,13 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts the example's game scene and plays it through the stand-in's player loop.
+/// Each test starts one of the example's scenes and plays it through the stand-in's player loop.
 /// </summary>
 public class GameTests {
 
-    static void Game() {
+    static void Game(string scene = "game") {
         Scenes.Register();
-        Player.Start("game");
+        Player.Start(scene);
         Player.Run(Time.deltaTime);
     }
 
@@ -24,9 +24,7 @@ public class GameTests {
 
     [Fact]
     public void MenuChoiceLoadsTheGame() {
-        Scenes.Register();
-        Player.Start("menu");
-        Player.Run(Time.deltaTime);
+        Game("menu");
         GameObject.Find("Menu").GetComponent<Choice>().Choise(3);
         Assert.Equal("game", Player.scene);
         Assert.NotNull(GameObject.Find("Ship"));
