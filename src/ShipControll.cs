@@ -20,6 +20,15 @@ public class ShipControll : MonoBehaviour {
         ship.centerOfMass = new Vector3(0, 0, 0.5f);
 	}
 	
+    void Update() {
+        // Key-down is true only in the frame of the press, which may run no physics step, so it is
+        // read here and not in FixedUpdate.
+        if (canControl && Input.GetKeyDown(KeyCode.Space)) {
+            // This sets the upward velocity directly to 10 rather than adding to it, so
+            // repeated presses do not stack.
+            ship.velocity = new Vector3(ship.velocity.x, 10, ship.velocity.z);
+        }
+    }
 
     void FixedUpdate() {
         if (canControl) {
@@ -44,12 +53,6 @@ public class ShipControll : MonoBehaviour {
                 else if (Input.GetKey(KeyCode.D)) {
                     ship.AddRelativeTorque(new Vector3(0, 0, 1) * rotateSpeed, ForceMode.VelocityChange);
                 }
-            }
-
-            if (Input.GetKeyDown(KeyCode.Space)) {
-                // This sets the upward velocity directly to 10 rather than adding to it, so
-                // repeated presses do not stack.
-                ship.velocity = new Vector3(ship.velocity.x, 10, ship.velocity.z);
             }
         }
 
