@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class MessageTrigger : MonoBehaviour {
 
-    GameObject MessageController;
+    GameObject messageController;
 
     public string eventID;
 
 	// Use this for initialization
 	void Start () {
-        MessageController = GameObject.Find("MessageController");
+        messageController = GameObject.Find("MessageController");
 	}
 
     /// <summary>
@@ -17,7 +17,7 @@ public class MessageTrigger : MonoBehaviour {
     /// </summary>
     void OnTriggerEnter(Collider other) {
         Debug.Log("Enter");
-        MessageController.SendMessage("showMessage", eventID);
+        messageController.SendMessage("showMessage", eventID);
         
         Destroy(gameObject);
     }
